@@ -640,9 +640,7 @@ public class GameEntry : MonoBehaviour
 				
 				if(!find)
 				{
-					// The loop repeats while isSame is false, yet the inner scan also compares
-					// slot j with itself, so isSame is always true and the first random draw is
-					// kept even if another slot already holds it.
+					// Draws again while another slot already holds the same mission.
 					bool isSame = false;
 					do
 					{
@@ -654,13 +652,13 @@ public class GameEntry : MonoBehaviour
 						
 						for(int k=0;k<num;k++)
 						{
-							if(missionIndex[k] == missionIndex[j])
+							if(k != j && missionIndex[k] == missionIndex[j])
 							{
 								isSame = true;
 							}
 						}
 					}
-					while(!isSame);
+					while(isSame);
 				}
 			}
 		}

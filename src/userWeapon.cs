@@ -368,8 +368,8 @@ public class UserWeapon {
 	//inscrease weapon level
 	//return buy success or not
 	public bool buy() {
-		// The cost is subtracted without checking the balance, and the method always returns true.
-		// Callers must check affordability first.
+		// A short balance returns false and changes nothing; otherwise the cost is subtracted.
+		if (!GameSetting.GetInstance().playerConfiguration.resource.isEnough(this.nextLevelResource)) return false;
 		GameSetting.GetInstance().playerConfiguration.resource -= this.nextLevelResource;
         // Level -1 becomes 0, which grants the weapon. Only upgrades count toward the daily task.
         if (level >= 0) {

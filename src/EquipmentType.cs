@@ -1,0 +1,5 @@
+// Device platform.
+public enum EquipmentType
+{
+	Iphone
+}

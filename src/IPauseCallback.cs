@@ -1,0 +1,10 @@
+// Owner of a pause menu or prompt: told about setting changes, closing and exit.
+public interface IPauseCallback
+{
+	void OnContinue();
+	void OnExit();
+	void OnUpdateSensitivity(float val);
+	void OnUpdateMusicState(bool isOn);
+	void OnUpdateSoundState(bool isOn);
+	void OnUpdateLeftHandAimState(bool isOn);
+}
