@@ -36,6 +36,8 @@ public class GameSetting {
 		if (instance == null) {
 			instance = new GameSetting();
 			instance.refreshGameSetting();
+			// The watch-ad counts start afresh on a new day, before any screen reads them.
+			AdMangager.IsNewDay();
 		}
 		return instance;
 	}
@@ -78,9 +80,8 @@ public class GameSetting {
 		return isTrialLevel;
 	}
 
-	// A new day resets the watch-ad counts and brings new daily tasks and a free spin.
+	// A new day brings new daily tasks and a free spin.
 	public void checkTime() {
-		AdMangager.IsNewDay();
 		string today = DateTime.Now.ToString("yyyy-MM-dd");
 		if (playerConfiguration.lastDay != today) {
 			playerConfiguration.lastDay = today;

@@ -42,6 +42,7 @@ public static class Scenes
 			+ " successSignObject! failedSignObject! luckOfAmmoNotify! zombieAttractHelper! grenadeBtnObject=throwNormalGrenade switchBtn=OnSwipWeapon"
 			+ " OnStartFire OnStopFire OnReload OnAim OnBuyAmmo OnPause" },
 		{ "NewNoItemInGame", "shortageObject! OnBuy OnClose" },
+		{ "NewZombieTypeController", "OnClose" },
 		{ "SnipUIItemSlot", "=OnItemClick" },
 		{ "SnipUIItemCell", "=OnItemClick" },
 		{ "SnipUIPauseManager", "OnClose OnExit" },
@@ -260,6 +261,15 @@ public static class Scenes
 		Place(ge.goldenBarBtn, 450, -250);
 		Place(ge.chrisObject, 0, 280);
 		Place(ge.endlessSniperMissionGameObject, 0, -280);
+		// The daily-task button pulses and the online-reward button rocks while on; the gold pops only when told.
+		TweenScale pulse = ge.dailyTaskBtn.GetComponent<TweenScale>();
+		pulse.style = UITweener.Style.PingPong;
+		pulse.to = new Vector3(1.2f, 1.2f, 1);
+		TweenRotation rock = ge.onlineRewardBtn.GetComponent<TweenRotation>();
+		rock.style = UITweener.Style.PingPong;
+		rock.from = new Vector3(0, 0, -15);
+		rock.to = new Vector3(0, 0, 15);
+		ge.topBarGoldObject.GetComponent<TweenScale>().enabled = false;
 		Obj("PlayerTutorials", cam, typeof(PlayerTutorialsController));
 		Obj("AdMangager", null, typeof(AdMangager));
 		Obj("SomeCallBacks", null, typeof(SomeCallBacks));
@@ -292,7 +302,12 @@ public static class Scenes
 		look.useLookAtTarget = true;
 		look.ignoreCamera = cam.GetComponent<Camera>();
 		Wire(ui, 0);
-		Obj("PauseSprite", ui.hideUIs[3].transform);
+		// The control groups at the screen's sides, swapped for left-hand aim.
+		LeftRightUIController lr = ui.GetComponent<LeftRightUIController>();
+		Wire(lr, 0);
+		Place(lr.leftUI.gameObject, -400, -250);
+		Place(lr.rightUI.gameObject, 400, -250);
+		Obj("PauseSprite", ui.hideUIs[3].transform, typeof(UISprite));
 		Add<SnipUIAmmoShake>("AmmoShake", ui.transform).widget = ui.ammoLabel;
 		Add<SnipUIItemCell>("ItemCell", ui.transform).item = GameSetting.GetInstance().weaponConfiguration.healthRecover;
 		Obj("SnipScreenMask", cam, typeof(SnipScreenMask));
@@ -358,6 +373,8 @@ public static class Scenes
 		damage.gameObject.AddComponent<WeaponDamageAnimation>();
 		Add<WeaponBuffUp>("buffUp", cam).label = damage;
 		Obj("flyingAmmo", cam, typeof(WeaponFlyingAmmoController));
+		// Each scene has its own; the dialogs' video cooldown reads AdMangager.Instance.
+		Obj("AdMangager", null, typeof(AdMangager));
 	}
 
 	static void BuildSpinner()

@@ -23,11 +23,13 @@ public class UICamera : MonoBehaviour
 		if (GetComponent<Camera>() == null) gameObject.AddComponent<Camera>();
 	}
 
-	// Host helper: a tap on go (press, release, click). Ignored while the UI camera takes neither mouse nor touch.
+	// Host helper: a tap on go (press, release, click). Ignored while the UI camera takes neither mouse nor touch,
+	// and on an object whose collider is disabled (NGUI's rays hit only enabled colliders).
 	public static void Click(GameObject go)
 	{
 		UICamera c = FindObjectOfType<UICamera>();
-		if (c != null && !c.useMouse && !c.useTouch)
+		Collider col = go.GetComponent<Collider>();
+		if ((c != null && !c.useMouse && !c.useTouch) || (col != null && !col.enabled))
 		{
 			Debug.Log("UI input is off: tap on " + go.name + " ignored");
 			return;

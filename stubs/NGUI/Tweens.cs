@@ -1,4 +1,4 @@
-// Stand-in for NGUI 2.x tweens: UITweener and TweenScale/Rotation/Position/Alpha, run each frame while enabled.
+// Stand-in for NGUI 2.x tweens: UITweener and TweenScale/Rotation/Position/Alpha, run each frame in real time while enabled.
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
@@ -8,16 +8,21 @@ public abstract class UITweener : MonoBehaviour
 	public Style style = Style.Once;
 	public float duration = 1f;
 	protected float factor;
+	float lastRealtime;
 
 	// A one-shot tween plays again from the start each time it is enabled.
 	protected void OnEnable()
 	{
+		lastRealtime = Time.realtimeSinceStartup;
 		if (style == Style.Once) factor = 0f;
 	}
 
+	// As NGUI's, in real time: tweens play while the game is paused.
 	protected void Update()
 	{
-		factor += duration > 0f ? Time.deltaTime / duration : 1f;
+		float dt = Time.realtimeSinceStartup - lastRealtime;
+		lastRealtime = Time.realtimeSinceStartup;
+		factor += duration > 0f ? dt / duration : 1f;
 		if (style == Style.Once && factor >= 1f)
 		{
 			Sample(1f);
