@@ -31,7 +31,7 @@ public class UICamera : MonoBehaviour
 		Collider col = go.GetComponent<Collider>();
 		if ((c != null && !c.useMouse && !c.useTouch) || (col != null && !col.enabled))
 		{
-			Debug.Log("UI input is off: tap on " + go.name + " ignored");
+			Debug.Log("tap on " + go.name + " ignored: UI input or its collider is off");
 			return;
 		}
 		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
