@@ -26,33 +26,26 @@ public class FailRecommendViewController : MonoBehaviour
 	{
 		GameSetting setting = GameSetting.GetInstance();
 		Resource price = fItem.item.resource;
-		Resource have = setting.playerConfiguration.resource;
 		// When money is short the update object shows the shortage instead.
-		if (have.cash < price.cash || have.gold < price.gold)
+		if (!setting.playerConfiguration.resource.isEnough(price))
 		{
 			updateGameObject.SendMessage("ShowLuckOfMoney", price);
 		}
 		else
 		{
-			setting.playerConfiguration.resource -= price;
 			if (fItem.isItem)
 			{
-				UserPack.PackItem packItem = setting.GetPackItem(fItem.item.id);
-				if (packItem == null)
-					setting.addPackItem(new UserPack.PackItem(fItem.item.id, 1, 0));
-				else
-					packItem.num++;
+				setting.buyItem(fItem.item);
 			}
 			else
 			{
 				// Not an item: the entry names a weapon, which is handed over.
-				foreach (UserWeapon w in setting.weapons)
-				{
-					if (w.id == fItem.item.id && !w.hasWeapon())
-						w.FreeBuy();
-				}
+				setting.playerConfiguration.resource -= price;
+				UserWeapon w = setting.weaponWithId(fItem.item.id);
+				if (w != null && !w.hasWeapon())
+					w.FreeBuy();
+				setting.save();
 			}
-			setting.save();
 			updateGameObject.SendMessage("tryEquipAutomatic", fItem.item);
 			updateGameObject.SendMessage("updateTopBar", SendMessageOptions.DontRequireReceiver);
 		}

@@ -137,6 +137,22 @@ public class GameSetting {
 		return true;
 	}
 
+	// Charges the item's price and adds one to the pack; false when short.
+	public bool buyItem(WeaponConfiguration.ShopItem item) {
+		if (!playerConfiguration.resource.isEnough(item.resource)) {
+			return false;
+		}
+		playerConfiguration.resource -= item.resource;
+		UserPack.PackItem packItem = GetPackItem(item.id);
+		if (packItem == null) {
+			addPackItem(new UserPack.PackItem(item.id, 1, 0));
+		} else {
+			packItem.num++;
+		}
+		save();
+		return true;
+	}
+
 	public bool unlockSlot(PlayerConfiguration.EquipSlot slot) {
 		if (!playerConfiguration.resource.isEnough(slot.resource)) {
 			return false;

@@ -39,28 +39,7 @@ public class NewNoItemInGame : MonoBehaviour
 	public void OnBuy()
 	{
 		GameSetting setting = GameSetting.GetInstance();
-		bool bought;
-		if(type == itemType.bullet)
-		{
-			bought = setting.buyAmmo(weapon);
-		}else
-		{
-			Resource wallet = setting.playerConfiguration.resource;
-			bought = wallet.cash >= item.resource.cash && wallet.gold >= item.resource.gold;
-			if(bought)
-			{
-				setting.playerConfiguration.resource -= item.resource;
-				UserPack.PackItem packItem = setting.GetPackItem(item.id);
-				if(packItem == null)
-				{
-					setting.addPackItem(new UserPack.PackItem(item.id, 1, 0));
-				}else
-				{
-					packItem.num ++;
-				}
-				setting.save();
-			}
-		}
+		bool bought = type == itemType.bullet ? setting.buyAmmo(weapon) : setting.buyItem(item);
 		if(bought)
 		{
 			// The HUD's counts and ammo show the purchase.
