@@ -9,7 +9,7 @@ using UnityEngine.UI;
 
 public static class Commands
 {
-	public const string Help = "commands: load SCENE | wait SECONDS | click OBJECT | send OBJECT METHOD [ARG] | key KEYCODE | drag DX DY | show [OBJECT] | quit (OBJECT: name or path A/B, \"quoted\" with spaces)";
+	public const string Help = "commands: load SCENE | wait SECONDS | click OBJECT | send OBJECT METHOD [ARG] | slide OBJECT VALUE | key KEYCODE | drag DX DY | show [OBJECT] | quit (OBJECT: name or path A/B, \"quoted\" with spaces)";
 
 	// Runs one command line and writes the screen after it (show: in detail); false after quit.
 	public static bool Run(string line, TextWriter o)
@@ -19,12 +19,14 @@ public static class Commands
 			return true;
 		try
 		{
+			// A tap, message or slide comes in the next frame, after the Start of what the last command showed.
 			switch (a[0])
 			{
 				case "load": EngineHost.LoadScene(a[1]); break;
 				case "wait": EngineHost.Wait(Num(a[1])); break;
-				case "click": Click(Need(a[1])); break;
-				case "send": Send(Need(a[1]), a[2], a.Count > 3 ? string.Join(" ", a.GetRange(3, a.Count - 3)) : null); break;
+				case "click": EngineHost.RunStarts(); Click(Need(a[1])); break;
+				case "send": EngineHost.RunStarts(); Send(Need(a[1]), a[2], a.Count > 3 ? string.Join(" ", a.GetRange(3, a.Count - 3)) : null); break;
+				case "slide": EngineHost.RunStarts(); Need(a[1]).GetComponent<UISlider>().sliderValue = Num(a[2]); break;
 				case "key": EngineHost.KeyUp((KeyCode)Enum.Parse(typeof(KeyCode), a[1], true)); break;
 				case "drag": Drag(Num(a[1]), Num(a[2])); break;
 				case "show": Show(a.Count > 1 ? Need(a[1]).transform : null, o, true); return true;

@@ -39,7 +39,7 @@ public static class Scenes
 		{ "EndlessSniperMissionViewController", "OnClose" },
 		{ "PlayerTutorialsController", "chrisTutorial! OnCloseChris" },
 		{ "SnipUIManager", "pauseUI^+SnipUIPauseManager flyGoldOriginal^+FlyingGoldController warningObject^ hideUIs*4 itemSlots*3 newZombieTypeController!"
-			+ " successSignObject! failedSignObject! luckOfAmmoNotify! zombieAttractHelper! grenadeBtnObject=throwNormalGrenade switchBtn=OnSwipWeapon"
+			+ " killNumLabel>killNumObject missionTimeLabel>missionTimeObject successSignObject! failedSignObject! luckOfAmmoNotify! zombieAttractHelper! grenadeBtnObject=throwNormalGrenade switchBtn=OnSwipWeapon"
 			+ " OnStartFire OnStopFire OnReload OnAim OnBuyAmmo OnPause" },
 		{ "NewNoItemInGame", "shortageObject! OnBuy OnClose" },
 		{ "NewZombieTypeController", "OnClose" },
@@ -49,7 +49,8 @@ public static class Scenes
 		{ "SnipUISwitcher", "eventListener-" },
 		{ "SlotController", "spinItem^+UISprite OnSpinLeft OnSpinMid OnSpinRight OnBack" },
 		{ "WeaponManagerLogic", "weaponBuyConfirmObject!+WeaponBuyConfirmLogic luckOfMoneyObject!+LuckOfMoneyController buyButton=OnBuy equipButton=OnEquip OnPrev OnNext" },
-		{ "WeaponBuyConfirmLogic", "FreeCashBtn+BoxCollider buyButton=OnConfirm videoBuyButton=OnVideoUnlock videoUpgradeButton=OnUpgrade OnClose" },
+		{ "WeaponBuyConfirmLogic", "videoBuyButton+BoxCollider CashSprite>videoBuyButton CashSprite02>videoBuyButton CashCountdownLabel>videoBuyButton FreeCashBtn-"
+			+ " buyButton=OnConfirm videoBuyButton=OnVideoUnlock videoUpgradeButton=OnUpgrade OnClose" },
 		{ "UnlockItemConfirm", "videoButton=OnConfirmFreeVideo OnConfirm OnClose" },
 		{ "UIWeaponStarController", "stars*5" },
 		{ "WeaponDetialLogic", "=OnBack" },
@@ -271,7 +272,7 @@ public static class Scenes
 		rock.to = new Vector3(0, 0, 15);
 		ge.topBarGoldObject.GetComponent<TweenScale>().enabled = false;
 		Obj("PlayerTutorials", cam, typeof(PlayerTutorialsController));
-		Obj("AdMangager", null, typeof(AdMangager));
+		KeepAdMangager();
 		Obj("SomeCallBacks", null, typeof(SomeCallBacks));
 		// The SDK's answer objects outlive their scene (DontDestroyOnLoad), so they are made once.
 		if (AdVedioCallBack.Instance == null)
@@ -302,6 +303,7 @@ public static class Scenes
 		look.useLookAtTarget = true;
 		look.ignoreCamera = cam.GetComponent<Camera>();
 		Wire(ui, 0);
+		ui.grenadeNumLabel.transform.parent = ui.grenadeBtnObject.transform;
 		// The control groups at the screen's sides, swapped for left-hand aim.
 		LeftRightUIController lr = ui.GetComponent<LeftRightUIController>();
 		Wire(lr, 0);
@@ -319,6 +321,8 @@ public static class Scenes
 		Listen(pause.musicSwitcher, pause, "OnUpdateMusicState");
 		Listen(pause.soundSwitcher, pause, "OnUpdateSoundState");
 		Listen(pause.leftAimSwitcher, pause, "OnUpdateLeftHandAimState");
+		pause.sensitivitySlider.eventReceiver = pause.gameObject;
+		pause.sensitivitySlider.functionName = "OnUpdateSensitivity";
 		ViewPointController vp = Obj("ViewPoint", null, typeof(ViewPointController), typeof(iTweenPath)).GetComponent<ViewPointController>();
 		vp.startTime = 2;
 		vp.endTime = 5;
@@ -373,8 +377,28 @@ public static class Scenes
 		damage.gameObject.AddComponent<WeaponDamageAnimation>();
 		Add<WeaponBuffUp>("buffUp", cam).label = damage;
 		Obj("flyingAmmo", cam, typeof(WeaponFlyingAmmoController));
-		// Each scene has its own; the dialogs' video cooldown reads AdMangager.Instance.
-		Obj("AdMangager", null, typeof(AdMangager));
+		KeepAdMangager();
+		// The free-gun cooldown greys the video-unlock button itself; the unlock dialog is shown with its price.
+		Wire(wm, 0);
+		WeaponBuyConfirmLogic confirm = wm.weaponBuyConfirmObject.GetComponent<WeaponBuyConfirmLogic>();
+		confirm.FreeCashBtn = confirm.videoBuyButton;
+		Wire(unlock, 0);
+		unlock.updateData();
+	}
+
+	// Made once with its toast and loading templates and kept across scenes, like the SDK's answer
+	// objects, so its cooldowns run on; the dialogs' video cooldown reads AdMangager.Instance.
+	static void KeepAdMangager()
+	{
+		if (AdMangager.Instance != null)
+			return;
+		AdMangager ad = Add<AdMangager>("AdMangager", null);
+		Wire(ad, 0);
+		Transform templates = Obj("templates", ad.transform).transform;
+		templates.gameObject.SetActive(false);
+		ad.toast.transform.parent = templates;
+		ad._Loading.transform.parent = templates;
+		UnityEngine.Object.DontDestroyOnLoad(ad.gameObject);
 	}
 
 	static void BuildSpinner()

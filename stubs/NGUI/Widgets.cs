@@ -50,11 +50,26 @@ public class UIFont : MonoBehaviour
 {
 }
 
+// A change of value is sent as functionName(value) to eventReceiver.
 public class UISlider : MonoBehaviour
 {
 	float mValue = 1f;
+	public GameObject eventReceiver;
+	public string functionName = "OnSliderChange";
 
-	public float sliderValue { get { return mValue; } set { mValue = Mathf.Clamp(value, 0f, 1f); } }
+	public float sliderValue
+	{
+		get { return mValue; }
+		set
+		{
+			float v = Mathf.Clamp(value, 0f, 1f);
+			if (v == mValue)
+				return;
+			mValue = v;
+			if (eventReceiver != null)
+				eventReceiver.SendMessage(functionName, mValue, SendMessageOptions.DontRequireReceiver);
+		}
+	}
 }
 
 public class UIGrid : MonoBehaviour

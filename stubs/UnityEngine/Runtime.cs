@@ -59,18 +59,24 @@ namespace UnityEngine
 			Time.t += Time.dt;
 			Time.sdt = frame == 1 ? Time.dt : Time.sdt + (Time.dt - Time.sdt) * 0.2f;
 			if (pending != null) LoadScene(pending);
-			for (bool again = true; again; )
-			{
-				again = false;
-				foreach (MonoBehaviour b in Live())
-					if (!b.started) { b.started = again = true; Call(b, "Start"); }
-			}
+			RunStarts();
 			foreach (MonoBehaviour b in Live()) if (b.started) Call(b, "Update");
 			foreach (Coroutine c in routines.ToArray()) c.Resume();
 			foreach (MonoBehaviour b in Live()) if (b.started) Call(b, "LateUpdate");
 			foreach (var d in doomed.ToArray())
 				if (d.due <= Time.t) { doomed.Remove(d); Object.Kill(d.o); }
 			Input.up.Clear();
+		}
+
+		// Start of each live script that has not started yet; the host runs it before a frame's input too.
+		public static void RunStarts()
+		{
+			for (bool again = true; again; )
+			{
+				again = false;
+				foreach (MonoBehaviour b in Live())
+					if (!b.started) { b.started = again = true; Call(b, "Start"); }
+			}
 		}
 
 		public static void Wait(float seconds)

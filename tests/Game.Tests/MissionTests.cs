@@ -122,8 +122,7 @@ public class MissionTests
 		Play.Clean("key P", "key P");
 		Assert.Single(UnityEngine.Object.FindObjectsOfType<SnipUIPauseManager>());
 		Assert.Equal(0f, Time.timeScale);
-		Play.Obj("sensitivitySlider").GetComponent<UISlider>().sliderValue = 1f;
-		Play.Clean("send PauseUI_C OnUpdateSensitivity 1", "click musicSwitcher", "click soundSwitcher", "click leftAimSwitcher", "wait 0.3");
+		Play.Clean("slide sensitivitySlider 1", "click musicSwitcher", "click soundSwitcher", "click leftAimSwitcher", "wait 0.3");
 		Assert.Equal(-15.47f, Play.Obj("musicSwitcher/block").transform.localPosition.x, 2);
 		Assert.Equal(0f, Play.Obj("musicSwitcher/switcherBg").GetComponent<UISwitcherBg>().onBg.alpha);
 		Assert.Equal(1f, Play.Find<SmoothMouseLook>().userSensitivity);

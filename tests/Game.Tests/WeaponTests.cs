@@ -74,13 +74,14 @@ public class WeaponTests
 	public void DialogVideoUnlockUpgradeCooldownAndEscape() // J29
 	{
 		WeaponBuyConfirmLogic d = Open(3, 20);
+		// The second tap falls in the cooldown, which greys the video button itself.
 		Play.Clean("click videoBuyButton", "click videoBuyButton");
-		Assert.Equal("2/3", d.videoTimes.text);
-		Assert.False(d.FreeCashBtn.GetComponent<BoxCollider>().enabled);
+		Assert.Equal("1/3", d.videoTimes.text);
+		Assert.False(d.videoBuyButton.GetComponent<BoxCollider>().enabled);
 		Assert.Equal("20", d.CashCountdownLabel.text);
 		Play.Clean("key Escape", "wait 20");
-		Assert.True(d.FreeCashBtn.GetComponent<BoxCollider>().enabled);
-		Play.Clean("click videoBuyButton");
+		Assert.True(d.videoBuyButton.GetComponent<BoxCollider>().enabled);
+		Play.Clean("click videoBuyButton", "wait 20", "click videoBuyButton");
 		Assert.Equal("sniper", GameSetting.GetInstance().mainWeapon.name);
 		Assert.Null(Play.Obj(Dialog));
 		Play.Player.tutorialsState = 49;
@@ -95,7 +96,7 @@ public class WeaponTests
 	public void SlotUnlockDialogUnlocksForCash() // J31
 	{
 		Play.Fresh();
-		Play.Clean("load weapon", "send UnlockItemConfirm updateData");
+		Play.Clean("load weapon");
 		Assert.Equal("2000", Play.Obj("UnlockItemConfirm/priceLabel").GetComponent<UILabel>().text);
 		Play.Clean("click UnlockItemConfirm/OnConfirm");
 		Assert.Equal(1000, Play.Player.resource.cash);
