@@ -1,9 +1,11 @@
+using System.Collections;
 using UnityEngine;
 using SFSM_Sniper_Zombie;
 
 /// <summary>
 /// The mission's story: takes the mission GameEntry stored in LevelController.nextMission, gives
-/// the HUD its story type, halts while a new-zombie panel is shown and ends the mission.
+/// the HUD its story type, halts while a new-zombie panel is shown and ends the mission, recording
+/// its result for the map.
 /// </summary>
 public class StoryController : MonoBehaviour
 {
@@ -36,15 +38,45 @@ public class StoryController : MonoBehaviour
 		isHalted = false;
 	}
 
+	// Records the result that the map reads on return, shows the sign, then goes back to the map.
 	public void missionOver(bool success)
 	{
 		isOver = true;
+		GameSetting setting = GameSetting.GetInstance();
+		PlayerConfiguration player = setting.playerConfiguration;
 		if(success)
 		{
 			snipUIManager.ShowSuccessSignObject();
+			// Replays drawn past the progress list (indices 100 and up) are not tracked there.
+			int index = System.Array.IndexOf(setting.staticMissionContent.missions, LevelController.nextMission);
+			if(index < player.missionPrecess.Length)
+			{
+				player.missionPrecess[index] = true;
+			}
+			player.completeMissionsCount++;
+			PlayerPrefs.SetInt("score_mission_success", PlayerPrefs.GetInt("score_mission_success") + 1);
+			// A won tutorial mission opens the map's next stage: mission 2, then the story map.
+			if(index == 1 && player.tutorialsState <= 15)
+			{
+				player.tutorialsState = 16;
+			}
+			else if(index == 2 && player.tutorialsState <= 48)
+			{
+				player.tutorialsState = 49;
+			}
 		}else
 		{
 			snipUIManager.ShowFailedSignObject();
+			setting.failTimes++;
 		}
+		GameEntry.adId = 1;
+		setting.save();
+		StartCoroutine(backToMap());
+	}
+
+	IEnumerator backToMap()
+	{
+		yield return new WaitForSeconds(3f);
+		LevelController.GetInstance().loadLevelWithClearAndLoadingScen("GamePanel");
 	}
 }

@@ -354,4 +354,21 @@ public class MissionTests
 		Assert.False(pp.continueLerpView);
 		Assert.Equal(26.6f, Yaw(), 0);
 	}
+
+	[Fact]
+	public void MissionEndRecordsTheResultAndGoesBackToTheMap() // StoryController.missionOver
+	{
+		Play.Fresh();
+		string[] lose = { "click Tutorials_Story_0", "click OnPlay", "send StoryController missionOver false", "wait 3.1" };
+		Play.Clean("load GamePanel");
+		Play.Clean(lose);
+		Assert.Null(Play.Obj("failRecommendObject(Clone)"));
+		Play.Clean(lose);
+		Assert.NotNull(Play.Obj("failRecommendObject(Clone)"));
+		Play.Clean("click Tutorials_Story_0", "click OnPlay", "send StoryController missionOver true", "wait 2.9");
+		Assert.Equal("mission", EngineHost.LoadedScene);
+		Play.Clean("wait 0.2");
+		Assert.NotNull(Play.Obj("Tutorials_Story_1"));
+		Assert.True(Play.Player.missionPrecess[1]);
+	}
 }
