@@ -53,7 +53,14 @@ public class StoryController : MonoBehaviour
 			{
 				player.missionPrecess[index] = true;
 			}
+			// A level gained unlocks weapons; the first of them is handed to the map's notice.
+			UserWeapon[] locked = System.Array.FindAll(setting.weapons, w => w.isLocked);
 			player.completeMissionsCount++;
+			UserWeapon unlocked = System.Array.Find(locked, w => !w.isLocked);
+			if(unlocked != null)
+			{
+				LevelController.GetInstance().transmitObject = unlocked;
+			}
 			PlayerPrefs.SetInt("score_mission_success", PlayerPrefs.GetInt("score_mission_success") + 1);
 			// A won tutorial mission opens the map's next stage: mission 2, then the story map.
 			if(index == 1 && player.tutorialsState <= 15)

@@ -16,12 +16,13 @@ public class MapPopupTests
 	[Fact]
 	public void NewWeaponNoticeTakesThePlaceOfTheGiftBagPopupOnce()
 	{
-		Play.Fresh(MapTests.Story());
-		LevelController.GetInstance().transmitObject = GameSetting.GetInstance().weapons[3];
-		Play.Run("load GamePanel");
+		// The fifth won mission reaches level 2, whose first locked weapon is the shotgun.
+		Play.Fresh("{\"PlayerConfiguration\":\"{\\\"tutorialsState\\\":49,\\\"completeMissionsCount\\\":4}\"}");
+		LevelController.nextMission = GameSetting.GetInstance().staticMissionContent.missions[2];
+		Play.Run("load mission", "send StoryController missionOver true", "wait 3.1");
 		NewWeaponNotification n = Play.Find<NewWeaponNotification>();
-		Assert.Equal("SCOPED RIFLE", n.nameLabel.text);
-		Assert.Equal("sniper", n.weaponSprite.spriteName);
+		Assert.Equal("SHOTGUN", n.nameLabel.text);
+		Assert.Equal("Shotgun", n.weaponSprite.spriteName);
 		Assert.Null(Play.Find<SpecialOffPopupController>());
 		Assert.Null(LevelController.GetInstance().transmitObject);
 		Play.Run("click newWeaponNotification/OnClose", "load GamePanel");
