@@ -247,9 +247,19 @@ public class PlayerPropsManager : MonoBehaviour, IPlayerState
 		}
 	}
 
+	// Leaving the mission puts the rounds left in both clips back in the pack, then saves.
 	public void OnGameExit()
 	{
 		isFiring = false;
+		if(!hasGoldenClip)
+		{
+			mainWeapon.restAmmo += clip;
+			if(secondWeapon != null)
+			{
+				secondWeapon.restAmmo += secondClip;
+			}
+			clip = secondClip = 0;
+		}
 		GameSetting.GetInstance().save();
 	}
 

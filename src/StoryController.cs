@@ -77,7 +77,8 @@ public class StoryController : MonoBehaviour
 			setting.failTimes++;
 		}
 		GameEntry.adId = 1;
-		setting.save();
+		// Leaving: the clips' rounds go back to the pack and the game is saved.
+		snipUIManager.playerPropsManager.OnGameExit();
 		StartCoroutine(backToMap());
 	}
 

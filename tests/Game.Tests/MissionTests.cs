@@ -359,6 +359,7 @@ public class MissionTests
 	public void MissionEndRecordsTheResultAndGoesBackToTheMap() // StoryController.missionOver
 	{
 		Play.Fresh();
+		int rounds = GameSetting.GetInstance().weaponWithId("100001").restAmmo;
 		string[] lose = { "click Tutorials_Story_0", "click OnPlay", "send StoryController missionOver false", "wait 3.1" };
 		Play.Clean("load GamePanel");
 		Play.Clean(lose);
@@ -370,5 +371,6 @@ public class MissionTests
 		Play.Clean("wait 0.2");
 		Assert.NotNull(Play.Obj("Tutorials_Story_1"));
 		Assert.True(Play.Player.missionPrecess[1]);
+		Assert.Equal(rounds, GameSetting.GetInstance().weaponWithId("100001").restAmmo);
 	}
 }
