@@ -46,10 +46,11 @@ public class SlotController : MonoBehaviour {
     {
         foreach (Transform t in grid.transform)
         {
-            // Destroy is deferred to frame end, so old children still exist when Reposition runs
-            // below.
+            // Destroy is deferred to frame end, so the old children are also detached below to
+            // keep them out of the Reposition.
             Destroy(t.gameObject);
         }
+        grid.transform.DetachChildren();
 
         // The 3 extra cells must match the childCount - 3 wrap span in SlotGrid, so the view shows
         // the same sprites at both ends of a wrap.

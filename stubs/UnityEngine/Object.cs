@@ -394,6 +394,7 @@ namespace UnityEngine
 		}
 
 		public int childCount { get { return children.Count; } }
+		public void DetachChildren() { foreach (Transform c in children.ToArray()) c.parent = null; }
 		public Transform GetChild(int index) { return children[index]; }
 		public Transform FindChild(string name) { return children.Find(c => c.name == name); }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }

@@ -32,6 +32,9 @@ public class WeaponTests
 		Transform left = Play.Obj("leftGrid").transform;
 		Assert.Equal(8, left.childCount);
 		Assert.Equal(12, Play.Obj("midGrid").transform.childCount);
+		// Filled again over the cells already there: the new cells start at the top.
+		Play.Clean("send SlotController Start");
+		Assert.Equal(0f, left.GetChild(0).localPosition.y);
 		Play.Clean("click OnSpinLeft", "wait 2");
 		Assert.InRange(left.position.y, 1f, 500f);
 		Play.Clean("wait 2.6");
