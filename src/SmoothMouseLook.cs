@@ -281,7 +281,7 @@ public class SmoothMouseLook : MonoBehaviour
                 if (mPlayerPropsManager.continueLerpView)
                 {
                     Quaternion tr = Quaternion.RotateTowards(myTransform.rotation, lookAtR, (smoothSpeed * Time.smoothDeltaTime * 2000));
-                    Quaternion fromToRotation = Quaternion.FromToRotation(lookAtR * Vector3.forward, myTransform.rotation * Vector3.forward);
+                    Quaternion fromToRotation = Quaternion.FromToRotation(lookAtR * Vector3.forward, tr * Vector3.forward);
 
 
 

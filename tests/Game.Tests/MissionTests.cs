@@ -353,6 +353,11 @@ public class MissionTests
 		Play.Clean("wait 1");
 		Assert.False(pp.continueLerpView);
 		Assert.Equal(26.6f, Yaw(), 0);
+		// Turned away, the automatic turn comes back and manual control stays on the target.
+		Play.Clean("drag 200 0", "wait 0.5");
+		pp.continueLerpView = true;
+		Play.Clean("wait 1");
+		Assert.Equal(26.6f, Yaw(), 1);
 	}
 
 	[Fact]
