@@ -491,6 +491,11 @@ public class StoryControl : MonoBehaviour
     /// </summary>
     public void ClickStoryBtn()
     {
+        // A tap stops the current slide's auto-advance, so it cannot fire again during the fade.
+        if (ClickStoryBtnDelayIe != null)
+        {
+            StopCoroutine(ClickStoryBtnDelayIe);
+        }
         // Timer order follows the story index before the increment: index 0 ends P and starts Q,
         // and index 5 ends U.
         switch (_curStoryIndex)

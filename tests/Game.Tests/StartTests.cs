@@ -69,9 +69,12 @@ public class StartTests
 		Assert.True(On("nextObj"));
 		Play.Run("click StorySprite", "wait 0.6");
 		Assert.Equal("story_1", s.StorySprite.sprite.name);
+		// A tap just before the auto-advance moves on one slide only.
+		Play.Run("wait 2.5", "click StorySprite", "wait 0.6");
+		Assert.Equal("story_2", s.StorySprite.sprite.name);
 		// Untouched, a slide moves on by itself after 3 s.
 		Play.Run("wait 3.5");
-		Assert.Equal("story_2", s.StorySprite.sprite.name);
+		Assert.Equal("story_3", s.StorySprite.sprite.name);
 		Play.Run("wait 14");
 		Assert.Equal("FirstLoad", EngineHost.LoadedScene);
 	}
