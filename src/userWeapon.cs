@@ -419,7 +419,7 @@ public class UserWeapon {
 
 	private void setWeaponLevel(string id, int level) {
 		//save level only 
-		if (level >= 0 && level <= this.weapon.property.Length ) {
+		if (level >= 0 && level < this.weapon.property.Length ) {
 			UserPack.PackItem packItem = setting.GetPackItem (id);
 			if (packItem == null) {
 				// The first save creates the entry with 5 × ammo rounds, e.g. 30 ammo gives 150.

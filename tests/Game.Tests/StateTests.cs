@@ -36,6 +36,10 @@ public class StateTests
 		Assert.Equal(60 + 3 * 14, G.weaponWithName("glock").restAmmo);
 		Assert.Equal(0, G.weaponWithName("mp5").level);
 		Assert.Equal(3000 - 500 - 1500 - 15, Play.Player.resource.cash);
+		glock = G.weaponWithName("glock");
+		glock.UpgradeSu(glock.id, glock.maxLevel);
+		glock.UpgradeSu(glock.id, glock.level + 1);
+		Assert.Equal(glock.maxLevel, glock.level);
 	}
 
 	[Fact]
