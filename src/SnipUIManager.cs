@@ -181,7 +181,7 @@ public class SnipUIManager : MonoBehaviour,IPauseCallback,IUIItemSlotCallback
 		WeaponConfiguration.ShopItem temp_grenade = null;
 		// The grenade's item id selects the throw method both for the button message and for the M
 		// key or _throwGrenade. If the id is unknown, throwGrenade keeps its earlier value, which
-		// may be null.
+		// may be null; then nothing is thrown.
 		if(grenadeId == GameSetting.GetInstance().weaponConfiguration.normalGrenade.id)
 		{
 			temp_grenade = GameSetting.GetInstance().weaponConfiguration.normalGrenade;
@@ -291,8 +291,11 @@ public class SnipUIManager : MonoBehaviour,IPauseCallback,IUIItemSlotCallback
 		if(Input.GetKeyUp(KeyCode.M))
 		{
 			// These key bindings mirror the on-screen buttons. They skip the isOver guard on
-			// _throwGrenade, and M throws an error if throwGrenade was never assigned.
-			throwGrenade();
+			// _throwGrenade.
+			if(throwGrenade != null)
+			{
+				throwGrenade();
+			}
 		}
 		if(Input.GetKeyUp(KeyCode.N))
 		{
@@ -530,7 +533,7 @@ public class SnipUIManager : MonoBehaviour,IPauseCallback,IUIItemSlotCallback
 
 	public void _throwGrenade()
 	{
-		if(!storyController.isOver)
+		if(!storyController.isOver && throwGrenade != null)
 		{
 			throwGrenade();
 		}
