@@ -219,7 +219,7 @@ public class GameEntry : MonoBehaviour
 		{  
 			bShowAD = false;
 			GameObject button = null;
-			button = GameObject.Instantiate(killAllMapButton) as GameObject;
+			button = GameObject.Instantiate(killAllMapButton);
 			button.name = "Tutorials_Story_0";
 			button.transform.parent = mapButtonPanel;
 			button.transform.localScale = new Vector3(1f,1f,1f);
@@ -231,7 +231,7 @@ public class GameEntry : MonoBehaviour
 		{
 			bShowAD = false;
 			GameObject button = null;
-			button = GameObject.Instantiate(killAllMapButton) as GameObject;
+			button = GameObject.Instantiate(killAllMapButton);
 			button.name = "Tutorials_Story_1";
 			button.transform.parent = mapButtonPanel;
 			button.transform.localScale = new Vector3(1f,1f,1f);
@@ -545,7 +545,7 @@ public class GameEntry : MonoBehaviour
 			// 90. Example: i = 5 gives (100, 30). UIGrid.Reposition then lays them out again.
 			Vector3 position = new Vector3((i % 2 * 2 - 1) * 100 , -(i / 2 - 3) * 30,-1);
 
-			GameObject button = Instantiate(mapButton) as GameObject;
+			GameObject button = Instantiate(mapButton);
 			button.GetComponent<DebugMapButton>().missionIndex = i;
 			button.transform.parent = debugMapButtonPanel;
 			button.transform.localPosition = position;
@@ -573,7 +573,7 @@ public class GameEntry : MonoBehaviour
 		// Button count grows with the share of finished story missions: 2 plus up to 4. Example:
 		// 12 of 48 slots finished gives 2 + (int)(0.25 * 4) = 3. The ratio divides by the full
 		// array length, including the two skipped tutorial slots.
-		int num = 2 + (int)(((float)finishd / (float)missionList.Length) * 4);
+		int num = 2 + (int)(((float)finishd / missionList.Length) * 4);
 		
 		// A player with no finished story mission gets a single button.
 		if (finishd == 0) {
@@ -744,19 +744,19 @@ public class GameEntry : MonoBehaviour
 			// the next line throws.
 			if(mission.type == "boss")
 			{
-				button = GameObject.Instantiate(bossMapButton) as GameObject;
+				button = GameObject.Instantiate(bossMapButton);
 			}
 			if(mission.type == "killAll")
 			{
-				button = GameObject.Instantiate(killAllMapButton) as GameObject;
+				button = GameObject.Instantiate(killAllMapButton);
 			}
 			if(mission.type == "protect")
 			{
-				button = GameObject.Instantiate(protectMapButton) as GameObject;
+				button = GameObject.Instantiate(protectMapButton);
 			}
 			if(mission.type == "timeLimit")
 			{
-				button = GameObject.Instantiate(timeLimitMapButton) as GameObject;
+				button = GameObject.Instantiate(timeLimitMapButton);
 			}
 			
 			button.transform.parent = mapButtonPanel;
@@ -846,7 +846,7 @@ public class GameEntry : MonoBehaviour
 	{
 		StaticMissionContent.Mission mission = GameSetting.GetInstance().staticMissionContent.missions[index];
 		
-		GameObject infoWindow = GameObject.Instantiate(missionInfoObject) as GameObject;
+		GameObject infoWindow = GameObject.Instantiate(missionInfoObject);
 		
 		infoWindow.name = missionInfoObject.name + "_C";
 		infoWindow.transform.parent = missionInfoParent;
@@ -1059,7 +1059,7 @@ public class GameEntry : MonoBehaviour
 	{
 		GameSetting.GetInstance().needPopupSpecialOff = false;
 	
-		GameObject t = (GameObject)Instantiate(specialOffObject);
+		GameObject t = Instantiate(specialOffObject);
 		t.transform.parent = this.specialOffParent;
 		t.transform.localPosition = new Vector3(0,0,-140);
 		t.transform.localScale = new Vector3(1,1,1);
@@ -1072,7 +1072,7 @@ public class GameEntry : MonoBehaviour
 	{
 		GameSetting.GetInstance().needPopupSpecialOff = false;
 		
-		GameObject t = (GameObject)Instantiate(specialOffObject);
+		GameObject t = Instantiate(specialOffObject);
 		t.transform.parent = this.specialOffParent;
 		t.transform.localPosition = new Vector3(0,0,-140);
 		t.transform.localScale = new Vector3(1,1,1);
@@ -1112,7 +1112,7 @@ public class GameEntry : MonoBehaviour
 	
 	public void OnDailyTasks()
 	{
-		GameObject dailyTaskViewObject = (GameObject)Instantiate(dailyTaskObject);
+		GameObject dailyTaskViewObject = Instantiate(dailyTaskObject);
 		
 		dailyTaskViewObject.transform.parent = specialOffParent;
 
@@ -1129,7 +1129,7 @@ public class GameEntry : MonoBehaviour
 	
 	public void OnOnlineRewards()
 	{
-		GameObject onlineRewardsObject = (GameObject)Instantiate(onlineRewardObject);
+		GameObject onlineRewardsObject = Instantiate(onlineRewardObject);
 		
 		onlineRewardsObject.transform.parent = specialOffParent;
 		
@@ -1227,7 +1227,7 @@ public class GameEntry : MonoBehaviour
 	
 	public void ShowLuckOfMoney(Resource r)
 	{
-		GameObject failRecommendViewObject = (GameObject)Instantiate(luckOfMoneyGameObject);
+		GameObject failRecommendViewObject = Instantiate(luckOfMoneyGameObject);
 		
 		failRecommendViewObject.transform.parent = specialOffParent;
 		
@@ -1246,7 +1246,7 @@ public class GameEntry : MonoBehaviour
 		// After two or more failures a recommendation is shown once and the counter is reset to 0.
 		if(GameSetting.GetInstance().failTimes >= 2)
 		{
-			GameObject failRecommendViewObject = (GameObject)Instantiate(failRecommendObject);
+			GameObject failRecommendViewObject = Instantiate(failRecommendObject);
 			
 			failRecommendViewObject.transform.parent = specialOffParent;
 			
@@ -1341,7 +1341,7 @@ public class GameEntry : MonoBehaviour
 	public void OnEndlessSniper()
 	{
 		Debug.Log("OnEndlessSniper");
-		GameObject EndlessSniperViewObject = (GameObject)Instantiate(endlessSniperMissionGameObject);
+		GameObject EndlessSniperViewObject = Instantiate(endlessSniperMissionGameObject);
 		
 		EndlessSniperViewObject.transform.parent = missionInfoParent;
 		

@@ -58,7 +58,7 @@ public class SlotController : MonoBehaviour {
         for (int t = 0; t < total; t++)
         {
             int index = t % sprints.Length;
-            GameObject obj = Instantiate(spinItem) as GameObject;
+            GameObject obj = Instantiate(spinItem);
             obj.transform.parent = grid.transform;
             // Reparenting can change local scale, so the template's scale is copied back.
             obj.transform.localScale = spinItem.transform.localScale;

@@ -250,7 +250,7 @@ public class SnipUIManager : MonoBehaviour,IPauseCallback,IUIItemSlotCallback
 					// because updateData runs many times.
 					if(itemSlots[i].gameObject.GetComponent<CheckHealthRecoverBtn>() == null && temp == GameSetting.GetInstance().weaponConfiguration.healthRecover)
 					{
-						CheckHealthRecoverBtn checkHealthRecoverBtn = itemSlots[i].gameObject.AddComponent<CheckHealthRecoverBtn>() as CheckHealthRecoverBtn;
+						CheckHealthRecoverBtn checkHealthRecoverBtn = itemSlots[i].gameObject.AddComponent<CheckHealthRecoverBtn>();
 						checkHealthRecoverBtn.iPlayerState = playerPropsManager;
 					}
 				}else
@@ -468,7 +468,7 @@ public class SnipUIManager : MonoBehaviour,IPauseCallback,IUIItemSlotCallback
 		}
 		if(isPauseUIOn == false && this.gameObject.activeSelf && !storyController.isOver)
 		{
-			Transform uiPause = Instantiate(pauseUI) as Transform;
+			Transform uiPause = Instantiate(pauseUI);
 			uiPause.gameObject.name = "PauseUI_C";
 			uiPause.parent = pauseUIParent;
 			uiPause.localScale = new Vector3(1,1,1);
@@ -490,7 +490,7 @@ public class SnipUIManager : MonoBehaviour,IPauseCallback,IUIItemSlotCallback
 	{
 		if(!storyController.isOver)
 		{
-			Transform uiPause = Instantiate(pauseUI) as Transform;
+			Transform uiPause = Instantiate(pauseUI);
 			uiPause.gameObject.name = "PauseUI_C";
 			uiPause.parent = pauseUIParent;
 			uiPause.localScale = new Vector3(1,1,1);
@@ -591,7 +591,7 @@ public class SnipUIManager : MonoBehaviour,IPauseCallback,IUIItemSlotCallback
 		if((sum - num) < 6)
 		{
 			killNumLabel.font = redNumFont;
-			TweenScale scaleIn = killNumLabel.gameObject.AddComponent<TweenScale>() as TweenScale;
+			TweenScale scaleIn = killNumLabel.gameObject.AddComponent<TweenScale>();
 			scaleIn.duration = 0.3f;
 			scaleIn.from = new Vector3(15.0f,15.0f,1.0f);
 			scaleIn.to = new Vector3(10.0f,10.0f,1.0f);
@@ -618,7 +618,7 @@ public class SnipUIManager : MonoBehaviour,IPauseCallback,IUIItemSlotCallback
 		// Below 11 seconds the label turns red and pulses, with a new tween added on each call.
 		if(time < 11)
 		{
-			TweenScale scaleIn = missionTimeLabel.gameObject.AddComponent<TweenScale>() as TweenScale;
+			TweenScale scaleIn = missionTimeLabel.gameObject.AddComponent<TweenScale>();
 			scaleIn.duration = 0.3f;
 			scaleIn.from = new Vector3(15.0f,15.0f,1.0f);
 			scaleIn.to = new Vector3(10.0f,10.0f,1.0f);
@@ -703,7 +703,7 @@ public class SnipUIManager : MonoBehaviour,IPauseCallback,IUIItemSlotCallback
 	/// </summary>
 	public void showWarningWord(string word)
 	{
-		GameObject warning = Instantiate(warningObject) as GameObject;
+		GameObject warning = Instantiate(warningObject);
 		warning.transform.parent = warningObjectParent;
 		warning.transform.localPosition = new Vector3(0,0,0);
 		warning.transform.localScale = new Vector3(1,1,1);
@@ -791,7 +791,7 @@ public class SnipUIManager : MonoBehaviour,IPauseCallback,IUIItemSlotCallback
 		newZombieTypeController.snipUIManager = this;
 		newZombieTypeController.setZombies(zombies);
 		// The panel fades to 0.8 alpha and gameplay pauses until hideNewZombieTypeController runs.
-		TweenAlpha alpha = newZombieTypeController.gameObject.AddComponent<TweenAlpha>() as TweenAlpha;
+		TweenAlpha alpha = newZombieTypeController.gameObject.AddComponent<TweenAlpha>();
 		alpha.duration = 0.5f;
 		alpha.from = 0.0f;
 		alpha.to = 0.8f;
@@ -802,7 +802,7 @@ public class SnipUIManager : MonoBehaviour,IPauseCallback,IUIItemSlotCallback
 	{
 		if(isNewZombieTypeControllerOn)
 		{
-			TweenAlpha alpha = newZombieTypeController.gameObject.AddComponent<TweenAlpha>() as TweenAlpha;
+			TweenAlpha alpha = newZombieTypeController.gameObject.AddComponent<TweenAlpha>();
 			alpha.duration = 0.5f;
 			alpha.from = 0.8f;
 			alpha.to = 0.0f;
@@ -851,7 +851,7 @@ public class SnipUIManager : MonoBehaviour,IPauseCallback,IUIItemSlotCallback
 		if(!currentWeapon.isMelee && GameSetting.GetInstance().playerConfiguration.goldenClip.itemId.Length <= 0 && playerPropsManager.currentAmmo() < 999 && GameSetting.GetInstance().buyAmmo(currentWeapon))
 		{
 			Resource source = currentWeapon.buyAmmoResource();
-			GameObject target = Instantiate(flyGoldOriginal) as GameObject;
+			GameObject target = Instantiate(flyGoldOriginal);
 			target.transform.parent = weapinSprite.transform.parent;
 			// The gold icon flies out from a point offset from the weapon icon to show the cash
 			// spent.
@@ -884,7 +884,7 @@ public class SnipUIManager : MonoBehaviour,IPauseCallback,IUIItemSlotCallback
 		// The no-ammo flash is added only when no flash is already running on the ammo display.
 		if(ammoObject.GetComponent<TweenAlphaGroup>() == null)
 		{
-			TweenAlphaGroup tween = ammoObject.AddComponent<TweenAlphaGroup>() as TweenAlphaGroup;
+			TweenAlphaGroup tween = ammoObject.AddComponent<TweenAlphaGroup>();
 		}
 	}
 	public void ShowBit()
