@@ -1034,8 +1034,7 @@ public class GameEntry : MonoBehaviour
 		Vector3 v2 = vungleGoldFlyObject.transform.position;
 		float half2 = half1+v2.x*1/3;
 		
-		Vector3 v3 = vungleGoldFlyObject.transform.position;
-		Vector3 half = new Vector3(half2, v3.y+0.1f,0);
+		Vector3 half = new Vector3(half2, v2.y+0.1f,0);
 		Vector3[] path = new Vector3[3]{vungleGoldFlyObject.transform.position,half,topBarLogic.goldLabel.transform.position};
 		iTween.MoveTo(vungleGoldFlyObject,iTween.Hash("path",path,"islocal",false,"easetype", iTween.EaseType.easeInQuad, "time", 1.0f));
 		

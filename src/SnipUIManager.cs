@@ -884,7 +884,7 @@ public class SnipUIManager : MonoBehaviour,IPauseCallback,IUIItemSlotCallback
 		// The no-ammo flash is added only when no flash is already running on the ammo display.
 		if(ammoObject.GetComponent<TweenAlphaGroup>() == null)
 		{
-			TweenAlphaGroup tween = ammoObject.AddComponent<TweenAlphaGroup>();
+			ammoObject.AddComponent<TweenAlphaGroup>();
 		}
 	}
 	public void ShowBit()

@@ -25,12 +25,11 @@ public class SpecialOffPopupController : MonoBehaviour
 
 	public void updateData(int id)
 	{
-		int num = id;
 		this.index = id;
-		if (num < GameSetting.GetInstance().weaponConfiguration.specialOffPayments.Length)
+		if (id < GameSetting.GetInstance().weaponConfiguration.specialOffPayments.Length)
 		{
-			this.payment = GameSetting.GetInstance().weaponConfiguration.specialOffPayments[num];
-			switch (num)
+			this.payment = GameSetting.GetInstance().weaponConfiguration.specialOffPayments[id];
+			switch (id)
 			{
 			case 0:
 				this.sprite.spriteName = "2";
@@ -52,7 +51,7 @@ public class SpecialOffPopupController : MonoBehaviour
 		}
 		else
 		{
-			Debug.LogError("specialOffPayments index error:" + num);
+			Debug.LogError("specialOffPayments index error:" + id);
 		}
 	}
 
