@@ -1226,18 +1226,18 @@ public class GameEntry : MonoBehaviour
 	
 	public void ShowLuckOfMoney(Resource r)
 	{
-		GameObject failRecommendViewObject = Instantiate(luckOfMoneyGameObject);
+		GameObject luckOfMoneyViewObject = Instantiate(luckOfMoneyGameObject);
 		
-		failRecommendViewObject.transform.parent = specialOffParent;
+		luckOfMoneyViewObject.transform.parent = specialOffParent;
 		
-		failRecommendViewObject.transform.localPosition = new Vector3(0,0,-140);
+		luckOfMoneyViewObject.transform.localPosition = new Vector3(0,0,-140);
 		
-		failRecommendViewObject.transform.localScale = new Vector3(1,1,1);
+		luckOfMoneyViewObject.transform.localScale = new Vector3(1,1,1);
 		
-		failRecommendViewObject.GetComponent<LuckOfMoneyController>().pushNotificationObject = this.gameObject;
-		failRecommendViewObject.GetComponent<LuckOfMoneyController>().resource = r;
+		luckOfMoneyViewObject.GetComponent<LuckOfMoneyController>().pushNotificationObject = this.gameObject;
+		luckOfMoneyViewObject.GetComponent<LuckOfMoneyController>().resource = r;
 		
-		failRecommendViewObject.GetComponent<LuckOfMoneyController>().updateData();
+		luckOfMoneyViewObject.GetComponent<LuckOfMoneyController>().updateData();
 	}
 
 	public bool checkFailRecommend()
@@ -1289,7 +1289,7 @@ public class GameEntry : MonoBehaviour
     {
         // Runs only as the ad callback; it pays 1500 cash and starts the cooldown that
         // UpdateCountDown shows.
-        Action b = () =>
+        Action reward = () =>
         {
             GameSetting.GetInstance().addCash(1500);
             topBarLogic.updateUserInfo();
@@ -1298,7 +1298,7 @@ public class GameEntry : MonoBehaviour
             FreeCashBtn.SetActive(AdMangager.GetMoneyIsActive());
             AdMangager.Instance.StartWatchAdGetMoneyCountDown();
         };
-        AdTool.ShowAdAndVideo(AdTool.AdShowType.VideoAd03, 999, b);
+        AdTool.ShowAdAndVideo(AdTool.AdShowType.VideoAd03, 999, reward);
     }
     public UILabel CashCountdownLabel;
     public UISprite CashSprite;

@@ -29,20 +29,20 @@ public class SomeCallBacks : MonoBehaviour
 	private void AddGiftGold(string gold)
 	{
 		GameSetting.GetInstance().addCash(int.Parse(gold));
-		GameObject gameObject = GameObject.Find("PanelLogic");
-		if (gameObject != null)
+		GameObject panelLogic = GameObject.Find("PanelLogic");
+		if (panelLogic != null)
 		{
-			gameObject.SendMessage("updateTopBar");
+			panelLogic.SendMessage("updateTopBar");
 		}
 	}
 
 	private void AddGiftGem(string gem)
 	{
 		GameSetting.GetInstance().addGold(int.Parse(gem));
-		GameObject gameObject = GameObject.Find("PanelLogic");
-		if (gameObject != null)
+		GameObject panelLogic = GameObject.Find("PanelLogic");
+		if (panelLogic != null)
 		{
-			gameObject.SendMessage("updateTopBar");
+			panelLogic.SendMessage("updateTopBar");
 		}
 	}
 
@@ -64,15 +64,15 @@ public class SomeCallBacks : MonoBehaviour
 	{
 		Debug.Log("PaySuccess:" + sku);
 		GameSetting.GetInstance().OnPaySuccess(sku);
-		GameObject gameObject = GameObject.Find("ShopManagerLogic");
-		if (gameObject != null)
+		GameObject shopManagerLogic = GameObject.Find("ShopManagerLogic");
+		if (shopManagerLogic != null)
 		{
-			gameObject.SendMessage("OnPaySuccess");
+			shopManagerLogic.SendMessage("OnPaySuccess");
 		}
-		GameObject gameObject2 = GameObject.Find("PanelLogic");
-		if (gameObject2 != null)
+		GameObject panelLogic = GameObject.Find("PanelLogic");
+		if (panelLogic != null)
 		{
-			gameObject2.SendMessage("OnPaySuccess");
+			panelLogic.SendMessage("OnPaySuccess");
 		}
 	}
 
@@ -102,10 +102,10 @@ public class SomeCallBacks : MonoBehaviour
 		Debug.Log("disablePanelEvent");
 		this.lastMusicV = GameSetting.GetInstance().playerConfiguration.isMusicOn;
 		GameSetting.GetInstance().playerConfiguration.isMusicOn = false;
-		GameObject gameObject = GameObject.Find("PanelLogic");
-		if (gameObject != null)
+		GameObject panelLogic = GameObject.Find("PanelLogic");
+		if (panelLogic != null)
 		{
-			gameObject.SendMessage("disablePanelEvent");
+			panelLogic.SendMessage("disablePanelEvent");
 		}
 	}
 
@@ -113,10 +113,10 @@ public class SomeCallBacks : MonoBehaviour
 	{
 		Debug.Log("enablePanelEvent");
 		GameSetting.GetInstance().playerConfiguration.isMusicOn = this.lastMusicV;
-		GameObject gameObject = GameObject.Find("PanelLogic");
-		if (gameObject != null)
+		GameObject panelLogic = GameObject.Find("PanelLogic");
+		if (panelLogic != null)
 		{
-			gameObject.SendMessage("enablePanelEvent");
+			panelLogic.SendMessage("enablePanelEvent");
 		}
 	}
 }
