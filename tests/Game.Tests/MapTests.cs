@@ -103,7 +103,7 @@ public class MapTests
 		Assert.Equal(Color.white, tint(11));
 	}
 
-	// Issue 9: a random fill drew a mission another button already stood for.
+	// A random fill must not draw a mission another button already stands for.
 	[Fact]
 	public void RandomFilledButtonsStandForDifferentMissions()
 	{
